@@ -1,6 +1,6 @@
 namespace FollowerSkin
 {
-	using Flow.Core;
+	using FollowerCore;
 	using System;
 	using System.Windows;
 	using System.Windows.Controls;

@@ -14,6 +14,8 @@ namespace FollowerCore.Utilities
 
         private static Level _logLevel;
         private static bool? _isDebug = null;
+        private static FollowerLog _log = null;
+        private static readonly object _logLock = new object();
 
         #endregion
 
@@ -52,21 +54,55 @@ namespace FollowerCore.Utilities
         #region Class Methods
 
         public static void Log(string location, Severity severity, string message) {
+            TheLog._Log(location, severity, message);
         }
 
         public static void Log(string location, Severity severity, Exception e) {
+            TheLog._Log(location, severity, e);
         }
 
         public static void Log(string location, Severity severity, string message, Exception e) {
+            TheLog._Log(location, severity, message, e);
         }
 
+        /// <summary>
+        /// Has the log saved when the WPF application exits
+        /// </summary>
         public static void SaveOnExit() {
+            if (Application.Current != null)
+            {
+                Application.Current.Exit += TheLog.Current_Exit;
+            }
+        }
+
+        /// <summary>
+        /// Gets the log that the static methods write to, created on first use
+        /// </summary>
+        private static FollowerLog TheLog
+        {
+            get
+            {
+                lock (_logLock)
+                {
+                    if (_log == null)
+                    {
+                        _log = new FollowerLog(LogFilePath);
+                    }
+                    return _log;
+                }
+            }
         }
 
         #endregion
 
         #region Instance Data Members
 
+        private const double SaveInterval = 2000;
+
+        private string _logFileName;
+        private XmlDocument _xmlDoc;
+        private Timer _timer;
+        private bool _isDirty = false;
 
         #endregion
 
@@ -74,6 +110,24 @@ namespace FollowerCore.Utilities
 
         public FollowerLog(string logFileName)
         {
+            _logFileName = logFileName;
+            _xmlDoc = new XmlDocument();
+            try
+            {
+                using (FileStream stream = File.OpenRead(logFileName))
+                {
+                    _xmlDoc.Load(stream);
+                }
+            }
+            catch (Exception)
+            {
+                _xmlDoc = new XmlDocument();
+                _xmlDoc.AppendChild(_xmlDoc.CreateElement("FollowerLog"));
+            }
+
+            _timer = new Timer(SaveInterval);
+            _timer.Elapsed += _timer_Elapsed;
+            _timer.Start();
         }
 
 		#endregion
@@ -82,26 +136,52 @@ namespace FollowerCore.Utilities
 
         private void Current_Exit(object sender, ExitEventArgs e)
         {
+            Save();
         }
 
         private void _timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-
+            if (_isDirty)
+            {
+                Save();
+            }
         }
 
         #endregion
 
         private bool Save()
         {
-            return true;
+            try
+            {
+                lock (_xmlDoc)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(_logFileName));
+                    _xmlDoc.Save(_logFileName);
+                    _isDirty = false;
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                LogToEvent(e, "FollowerLog::Save() could not write " + _logFileName);
+                return false;
+            }
         }
 
         protected void LogToEvent(Exception myError, string messageBody)
         {
+            LogToEvent(messageBody + Environment.NewLine + myError.ToString());
         }
 
         protected void LogToEvent(string message)
         {
+            try
+            {
+                EventLog.WriteEntry("Application", message, EventLogEntryType.Error);
+            }
+            catch (Exception)
+            {
+            }
         }
 
         #region Properties
@@ -132,25 +212,88 @@ namespace FollowerCore.Utilities
 
         private void _Log(string location, Severity severity, string message)
         {
+            if (severity == Severity.INFORMATION && !IsDetailedLogging)
+            {
+                return;
+            }
+
+            lock (_xmlDoc)
+            {
+                XmlElement element = null;
+                AddElementNodes(ref element, location, severity, "Message", message);
+                _isDirty = true;
+            }
          }
 
         private void _Log(string location, Severity severity, Exception e)
         {
-
+            _Log(location, severity, e.Message, e);
         }
 
         private void _Log(string location, Severity severity, string Message, Exception e)
         {
+            if (severity == Severity.INFORMATION && !IsDetailedLogging)
+            {
+                return;
+            }
+
+            lock (_xmlDoc)
+            {
+                XmlElement element = null;
+                AddElementNodes(ref element, location, severity, "Exception", Message);
+                AddExceptionDetails(element, e);
+                _isDirty = true;
+            }
         }
 
+        /// <summary>
+        /// Adds an entry named message, holding value, with its time, location and severity
+        /// </summary>
         private void AddElementNodes(ref XmlElement element, string location, Severity severity, string message, string value)
         {
+            element = _xmlDoc.CreateElement(message);
+            element.SetAttribute("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+            element.SetAttribute("Location", location);
+            element.SetAttribute("Severity", severity.ToString());
+            element.AppendChild(_xmlDoc.CreateTextNode(value));
+            _xmlDoc.DocumentElement.AppendChild(element);
         }
 
+        /// <summary>
+        /// Adds the type, message and stack trace of an exception and of its inner exceptions
+        /// </summary>
         private void AddExceptionDetails(XmlElement parentElement, Exception e)
         {
+            XmlElement details = _xmlDoc.CreateElement("Details");
+            details.SetAttribute("Type", e.GetType().FullName);
+            details.SetAttribute("Message", e.Message);
+            details.SetAttribute("StackTrace", e.StackTrace ?? string.Empty);
+            parentElement.AppendChild(details);
+            if (e.InnerException != null)
+            {
+                AddExceptionDetails(details, e.InnerException);
+            }
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Severity of a log entry
+    /// </summary>
+    public enum Severity
+    {
+        INFORMATION,
+        WARNING,
+        ERROR,
+    }
+
+    /// <summary>
+    /// Log level: INFORMATION entries are kept at DETAILED only
+    /// </summary>
+    public enum Level
+    {
+        NORMAL,
+        DETAILED,
     }
 
 }

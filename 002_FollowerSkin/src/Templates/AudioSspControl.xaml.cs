@@ -1,10 +1,9 @@
 using System;
-using Flow.Core;
-using Flow.Core.Localization;
+using FollowerCore;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using Flow.Core.WinSDKHelpers;
+using FollowerCore.Utilities;
 using Microsoft.Win32;
 using FollowerSkin;
 

@@ -1,12 +1,11 @@
 using System;
-using Flow.Core;
-using Flow.Core.Localization;
+using FollowerCore;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Flow.Core.WinSDKHelpers;
+using FollowerCore.Utilities;
 using Microsoft.Win32;
 using FollowerSkin;
 

@@ -1,5 +1,4 @@
-using Flow.Core;
-using Flow.Core.Localization;
+using FollowerCore;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
