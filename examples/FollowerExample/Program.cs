@@ -69,7 +69,7 @@ namespace FollowerExample
             };
 
             ContextMenu menu = new ContextMenu();
-            foreach (string header in new string[] { LocalizableStrings.NamedStrings.Movie, LocalizableStrings.NamedStrings.Music, LocalizableStrings.NamedStrings.Voice, LocalizableStrings.NamedStrings.SA_OnlyMyVoice, LocalizableStrings.NamedStrings.SA_MultipleVoices, "IbnrThisCall", "IbnrAlways" })
+            foreach (string header in new string[] { LocalizableStrings.NamedStrings.Movie, LocalizableStrings.NamedStrings.Music, LocalizableStrings.NamedStrings.Voice, LocalizableStrings.NamedStrings.SA_OnlyMyVoice, LocalizableStrings.NamedStrings.Bypass, LocalizableStrings.NamedStrings.SA_MultipleVoices, "IbnrThisCall", "IbnrAlways" })
             {
                 menu.Items.Add(new MenuItem { Header = header, Icon = new Image(), Style = (Style)app.FindResource("CustomMenuItem") });
             }

@@ -102,6 +102,10 @@ namespace FollowerSkin.Templates
             {
                 SkinClass.SetSspMode(GlobalDefinitions.SspValues.SSP_ON);
             }
+            else if ((string)presenter.Content == LocalizableStrings.NamedStrings.Bypass)
+            {
+                SkinClass.SetSspMode(GlobalDefinitions.SspValues.SSP_BYPASS);
+            }
             else if ((string)presenter.Content == LocalizableStrings.NamedStrings.SA_MultipleVoices)
             {
                 SkinClass.SetSspMode(GlobalDefinitions.SspValues.SSP_MULTI_ON);
