@@ -1,4 +1,4 @@
-// Stand-in for advapi32's registry change-notification calls (001_FollowerCore/src/Utilities/NativeMethods.cs),
+// Stand-in for advapi32's registry change-notification calls (FollowerCore/src/Utilities/NativeMethods.cs),
 // built in their place where there is no advapi32 (Mono on Linux). Managed, with the same signatures: it watches
 // the key in Mono's registry, sets the caller's event once when a value under the key changes, as Windows does
 // for each RegNotifyChangeKeyValue call, and stops watching when the key is closed.
