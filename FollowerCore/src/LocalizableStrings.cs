@@ -31,7 +31,7 @@ namespace FollowerCore
         public static bool IsChinese { get { return SetLocalization.mappedLanguageName.StartsWith("zh-"); } }
 
         private bool IsChineseTraditional { get { return (SetLocalization.mappedLanguageName.StartsWith("zh-hant") || SetLocalization.mappedLanguageName.StartsWith("zh-mo") || SetLocalization.mappedLanguageName.StartsWith("zh-hk") || SetLocalization.mappedLanguageName.StartsWith("zh-tw")); } }
-        private bool IsChineseSimplfied { get { return (SetLocalization.mappedLanguageName.StartsWith("zh-") && !IsChineseTraditional); } }
+        private bool IsChineseSimplified { get { return (SetLocalization.mappedLanguageName.StartsWith("zh-") && !IsChineseTraditional); } }
         #endregion
 
         #region Platform Independent Strings
@@ -204,7 +204,7 @@ namespace FollowerCore
                 {
                     return "附加";
                 }
-                else if (this.IsChineseSimplfied)
+                else if (this.IsChineseSimplified)
                 {
                     return "附加";
                 }
@@ -224,7 +224,7 @@ namespace FollowerCore
                 {
                     return "分離";
                 }
-                else if (this.IsChineseSimplfied)
+                else if (this.IsChineseSimplified)
                 {
                     return "分离";
                 }
@@ -244,7 +244,7 @@ namespace FollowerCore
                 {
                     return "隱藏";
                 }
-                else if (this.IsChineseSimplfied)
+                else if (this.IsChineseSimplified)
                 {
                     return "隐藏";
                 }
@@ -405,7 +405,7 @@ namespace FollowerCore
                 {
                     return "更改聲音模式";
                 }
-                else if (this.IsChineseSimplfied)
+                else if (this.IsChineseSimplified)
                 {
                     return "更改声音模式";
                 }

@@ -44,8 +44,8 @@ namespace FollowerCore.Utilities
         {
             get
             {
-                string myDocuments = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                return Path.Combine((myDocuments.Length > 0) ? myDocuments : Environment.CurrentDirectory, @"Callario\Flow");
+                string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                return Path.Combine((localAppData.Length > 0) ? localAppData : Environment.CurrentDirectory, @"Callario\Flow");
             }
         }
 
@@ -230,7 +230,7 @@ namespace FollowerCore.Utilities
             _Log(location, severity, e.Message, e);
         }
 
-        private void _Log(string location, Severity severity, string Message, Exception e)
+        private void _Log(string location, Severity severity, string message, Exception e)
         {
             if (severity == Severity.INFORMATION && !IsDetailedLogging)
             {
@@ -240,18 +240,18 @@ namespace FollowerCore.Utilities
             lock (_xmlDoc)
             {
                 XmlElement element = null;
-                AddElementNodes(ref element, location, severity, "Exception", Message);
+                AddElementNodes(ref element, location, severity, "Exception", message);
                 AddExceptionDetails(element, e);
                 _isDirty = true;
             }
         }
 
         /// <summary>
-        /// Adds an entry named message, holding value, with its time, location and severity
+        /// Adds an entry named elementName, holding value, with its time, location and severity
         /// </summary>
-        private void AddElementNodes(ref XmlElement element, string location, Severity severity, string message, string value)
+        private void AddElementNodes(ref XmlElement element, string location, Severity severity, string elementName, string value)
         {
-            element = _xmlDoc.CreateElement(message);
+            element = _xmlDoc.CreateElement(elementName);
             element.SetAttribute("Time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
             element.SetAttribute("Location", location);
             element.SetAttribute("Severity", severity.ToString());

@@ -32,12 +32,12 @@ namespace FollowerSkin.Templates
 
         public void SetControlSsp()
         {
-            int dranStatus = -1;
-            RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "SspStatus", ref dranStatus);
-            dranStatus = dranStatus & ~(1 << 30);
+            int sspStatus = -1;
+            RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "SspStatus", ref sspStatus);
+            sspStatus = sspStatus & ~(1 << 30);
             stackMyVoice.IsEnabled = true;
             stackMultiple.IsEnabled = true;
-            switch ((GlobalDefinitions.SspValues)dranStatus)
+            switch ((GlobalDefinitions.SspValues)sspStatus)
             {
                 case GlobalDefinitions.SspValues.SSP_BYPASS:
                     stackMyVoice.IsEnabled = false;
