@@ -10,7 +10,7 @@ using System.Threading;
 namespace FollowerCore.Utilities
 {
     /// <summary>
-    /// Summary description for RegistryMonitor.
+    /// Watches one registry value and raises RegistryKeyChangedEvent when it changes.
     /// </summary>
     public class RegistryMonitor<T> : IDisposable
     {

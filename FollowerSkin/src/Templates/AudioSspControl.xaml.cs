@@ -99,7 +99,7 @@ namespace FollowerSkin.Templates
 
         private void radioMyVoice_Click(object sender, RoutedEventArgs e)
         {
-            SkinClass.SetSspMode((AppSettings.IsSlice ? GlobalDefinitions.SspValues.SSP_BYPASS : GlobalDefinitions.SspValues.SSP_ON));
+            SkinClass.SetSspMode(AppSettings.IsSlice ? GlobalDefinitions.SspValues.SSP_BYPASS : GlobalDefinitions.SspValues.SSP_ON);
         }
 
         private void radioMultiple_Click(object sender, RoutedEventArgs e)

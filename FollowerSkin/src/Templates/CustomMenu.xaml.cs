@@ -72,7 +72,7 @@ namespace FollowerSkin.Templates
                 int lastStatus = -1;
                 RegistryUtils.ReadInt32(RegistryHive.LocalMachine, GlobalDefinitions.AppSyncKey, "IbnrStatus", ref lastStatus);
                 var icon = FindChild<ContentPresenter>(sender as DependencyObject, "cpMenuIcon");
-                var enableIbnr = (lastStatus & (int)(GlobalDefinitions.IbnrValues.IBNR_ALWAYS_FLAG)) == (int)GlobalDefinitions.IbnrValues.IBNR_ALWAYS_FLAG;
+                var enableIbnr = (lastStatus & (int)GlobalDefinitions.IbnrValues.IBNR_ALWAYS_FLAG) == (int)GlobalDefinitions.IbnrValues.IBNR_ALWAYS_FLAG;
                 (icon.Content as Image).Source = enableIbnr ? new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-ON.png", UriKind.RelativeOrAbsolute))
                     : new BitmapImage(new Uri("pack://application:,,,/FollowerSkin;component/Resources/IBNR-OFF.png", UriKind.RelativeOrAbsolute));
 
